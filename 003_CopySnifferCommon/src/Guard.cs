@@ -4,7 +4,7 @@ namespace CopySniffer.Common
 {
     public static class Guard
     {
-        public static void IsNotNull(object parameterValue, string parameterName)
+        public static void IsNotNull(this object parameterValue, string parameterName)
         {
             if (parameterValue == null)
             {
@@ -12,7 +12,7 @@ namespace CopySniffer.Common
             }
         }
 
-        public static void IsNotNullOrEmpty(string parameterValue, string parameterName)
+        public static void IsNotNullOrEmpty(this string parameterValue, string parameterName)
         {
             if (parameterValue == null)
             {
