@@ -37,9 +37,9 @@ namespace CopySniffer.Search
         {
             this.searchProvider = searchProvider;
             this.tokenizer = tokenizer;
-            
-            // Cancellation is enabled here, but DoWork never checks CancellationPending, so a
-            // running search still visits every fragment.
+
+            // DoWork checks CancellationPending before each fragment, so CancelAsync stops a
+            // running search.
             bgWorker = new BackgroundWorker
                 {
                     WorkerReportsProgress = true,
@@ -77,15 +77,20 @@ namespace CopySniffer.Search
             var results = new List<PairedSearchResults>();
             for (int i = 0; i < pieces.Count; i++)
             {
+                if (bgWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+
                 SearchInfo piece = pieces[i];
 
                 var searchResults = new PairedSearchResults(piece, searchProvider.Search(piece));
                 results.Add(searchResults);
 
-                // Reported before the next fragment, so progress goes 0, 33, 66 for three
-                // fragments and never reaches 100; completion is signalled only by
-                // RunWorkerCompleted.
-                bgWorker.ReportProgress(i*100/pieces.Count);
+                // Counts the fragment just finished, so progress goes 33, 66, 100 for three
+                // fragments.
+                bgWorker.ReportProgress((i + 1)*100/pieces.Count);
             }
 
             // The result is a List of PairedSearchResults, which the completed handler has to cast

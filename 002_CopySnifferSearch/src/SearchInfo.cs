@@ -106,9 +106,8 @@ namespace CopySniffer.Search
 
 		public override int GetHashCode()
 		{
-			// Case-sensitive, while Equals ignores case; two infos that differ only in case are
-			// equal yet can hash differently.
-			return ToString().GetHashCode();
+			// Ignores case as Equals does, so equal infos hash alike.
+			return StringComparer.InvariantCultureIgnoreCase.GetHashCode(ToString());
 		}
 
         #region IEquatable<SearchInfo> Members

@@ -5,9 +5,10 @@ using CopySniffer.Search.Properties;
 namespace CopySniffer.Search
 {
     /// <summary>
-    /// Not marked Serializable, so binary serialization of a SearchInfo holding tokens may fail
-    /// while the DataContract path works.
+    /// Serializable like the SearchInfo that holds it, so both binary and DataContract
+    /// serialization work.
     /// </summary>
+    [Serializable]
     [DataContract]
     public sealed class SearchToken : IEquatable<SearchToken>
     {

@@ -45,7 +45,7 @@ namespace CopySniffer.Search.Boss
                 // Each token is wrapped in quotes when exact, prefixed with "-" when negated, and
                 // joined to earlier tokens with "+"; e.g. tokens a, exact b, negated c give
                 // a+"b"-c.
-                sb.AppendFormat("{1}{2}{0}{1}", token.Contents, token.ExactMatch ? "\"" : string.Empty, token.Negated ? "-" : first ? string.Empty : "+");
+                sb.AppendFormat("{2}{1}{0}{1}", token.Contents, token.ExactMatch ? "\"" : string.Empty, token.Negated ? "-" : first ? string.Empty : "+");
                 first = false;
             }
 

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using CopySniffer.Search;
 using Xunit;
 
@@ -14,10 +17,12 @@ namespace CopySniffer.Tests
         private class KeywordProvider : ISearchProvider
         {
             public readonly List<string> Queries = new List<string>();
+            public Action OnSearch = () => { };
 
             public IEnumerable<SearchResult> Search(SearchInfo searchInfo)
             {
                 Queries.Add(searchInfo.ToString());
+                OnSearch();
                 return searchInfo.ToString().Contains("copied")
                     ? new List<SearchResult> { new SearchResult { Title = "source" } }
                     : new List<SearchResult>();
@@ -35,6 +40,17 @@ namespace CopySniffer.Tests
         }
 
         [Fact]
+        public void EqualInfosHashAlikeAndSerialize()
+        {
+            Assert.Single(new HashSet<SearchInfo> { new SearchInfo("Abc"), new SearchInfo("abc") });
+
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new SearchInfo("a b", true));
+            stream.Position = 0;
+            Assert.Equal(new SearchInfo("a b", true), new BinaryFormatter().Deserialize(stream));
+        }
+
+        [Fact]
         public void SearchPairsEachFragmentWithItsHits()
         {
             var provider = new KeywordProvider();
@@ -45,6 +61,22 @@ namespace CopySniffer.Tests
             Assert.Equal("source", results.Single(r => r.SearchText.Contains("copied")).Results.Single().Title);
             Assert.Empty(results.Single(r => r.SearchText.Contains("not")).Results);
             Assert.Throws<ArgumentException>(() => new CopySearcher(provider).Search("", 5));
+        }
+
+        [Fact]
+        public void CancelStopsBeforeTheNextFragment()
+        {
+            CopySearcher searcher = null;
+            var provider = new KeywordProvider { OnSearch = () => searcher.CancelAsync() };
+            searcher = new CopySearcher(provider);
+            var done = new ManualResetEvent(false);
+            var cancelled = false;
+
+            searcher.SearchAsync("one. two. three", 3, (s, e) => { cancelled = e.Cancelled; done.Set(); });
+
+            Assert.True(done.WaitOne(10000));
+            Assert.True(cancelled);
+            Assert.Single(provider.Queries);
         }
     }
 }

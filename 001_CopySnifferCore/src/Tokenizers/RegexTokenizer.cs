@@ -35,13 +35,13 @@ namespace CopySniffer.Core.Tokenizers
             var sb = new StringBuilder( str  );
             int iLen; 
 
-            // One Replace pass only halves a run of spaces (four become two), and tabs turned into
-            // spaces can form new pairs, so passes repeat until the length stops changing.
+            // One Replace pass only halves a run of spaces (four become two), so passes repeat until
+            // the length stops changing; tabs become spaces first, so their pairs are halved too.
             do
             {
                 iLen = sb.Length;
-                sb.Replace("  ", " ");
                 sb.Replace( '\t', ' ' );
+                sb.Replace("  ", " ");
             }
             while (sb.Length != iLen);
 
@@ -77,9 +77,10 @@ namespace CopySniffer.Core.Tokenizers
             // can beat a 15-character one but never a 25-character one (25 or more).
             tokens = tokens
                 .OrderByDescending(e => e.Length * (1 + rnd.NextDouble()))
-                .Take(maxCount) ;
-            // This sequence is deferred, so each enumeration reorders with new random factors and
-            // may yield a different set. A maxCount of zero or less yields nothing.
+                .Take(maxCount)
+                .ToList();
+            // Materialized, so each call, not each enumeration, draws new random factors. A
+            // maxCount of zero or less yields nothing.
             return tokens;
         }
     }

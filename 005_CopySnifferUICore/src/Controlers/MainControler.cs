@@ -61,9 +61,7 @@ namespace CopySniffer.UI.Core.Controlers
 
         public void ShowAboutBox()
         {
-            // Built directly rather than through ControlerFactories, so a replaced controller
-            // factory does not apply to the about box.
-            var controler = new AboutControler();
+            var controler = ControlerFactories.Default.CreateControler<AboutControler>();
             controler.Start();
         }
     }

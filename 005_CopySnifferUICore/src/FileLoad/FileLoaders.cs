@@ -51,8 +51,8 @@ namespace CopySniffer.UI.Core.FileLoad
             IFileLoader fileLoader = null;
 
             // Path.GetExtension returns the extension with its leading dot, or an empty string
-            // when there is none.
-            if (!loadersByExtension.TryGetValue(Path.GetExtension(fileName), out fileLoader))
+            // when there is none; the loaders register it without the dot.
+            if (!loadersByExtension.TryGetValue(Path.GetExtension(fileName).TrimStart('.'), out fileLoader))
                 fileLoader = loadersByExtension["*"];
 
             return fileLoader;
