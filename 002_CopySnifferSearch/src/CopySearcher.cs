@@ -37,7 +37,7 @@ namespace CopySniffer.Search
         {
             this.searchProvider = searchProvider;
             this.tokenizer = tokenizer;
-
+            
             // DoWork checks CancellationPending before each fragment, so CancelAsync stops a
             // running search.
             bgWorker = new BackgroundWorker

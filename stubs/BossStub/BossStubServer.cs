@@ -51,12 +51,13 @@ namespace BossStub
             foreach (var file in Directory.GetFiles(folder, "*.txt"))
             {
                 var text = File.ReadAllText(file);
+                var matches = Regex.Matches(text, @"\w+").Cast<Match>().ToList();
                 var words = Words(text);
                 int at = 0, span = 0;
                 bool hit = true;
                 foreach (var term in terms)
                 {
-                    var termWords = Words(term.Groups[2].Value).Select(m => m.Value).ToList();
+                    var termWords = Words(term.Groups[2].Value);
                     int found = Find(words, termWords, term.Groups[2].Value.StartsWith("\""));
                     if ((found >= 0) == (term.Groups[1].Value == "-"))
                     {
@@ -72,7 +73,7 @@ namespace BossStub
                 if (!hit)
                     continue;
 
-                var around = words.Skip(Math.Max(0, at - 8)).Take(span + 16).ToList();
+                var around = matches.Skip(Math.Max(0, at - 8)).Take(span + 16).ToList();
                 var summary = around.Count == 0 ? "" : text.Substring(around[0].Index, around.Last().Index + around.Last().Length - around[0].Index);
                 results.Add(new XElement(Ns + "result",
                     new XElement(Ns + "abstract", Regex.Replace(summary, @"\s+", " ")),
@@ -88,27 +89,25 @@ namespace BossStub
         }
 
         /// <summary>
-        /// Words alone, so punctuation and spacing are passed over.
+        /// The words alone, in lower case, so case, punctuation and spacing are passed over.
         /// </summary>
-        private static List<Match> Words(string text)
+        private static List<string> Words(string text)
         {
-            return Regex.Matches(text, @"\w+").Cast<Match>().ToList();
+            return Regex.Matches(text, @"\w+").Cast<Match>().Select(m => m.Value.ToLowerInvariant()).ToList();
         }
 
         /// <summary>
         /// The index of the term's first word in the document, or -1: an exact term's words in
-        /// that order, a plain term's words anywhere. Words compare without case.
+        /// that order, a plain term's words anywhere.
         /// </summary>
-        private static int Find(List<Match> words, List<string> term, bool exact)
+        private static int Find(List<string> words, List<string> term, bool exact)
         {
-            Func<int, string, bool> same = (i, word) => string.Equals(words[i].Value, word, StringComparison.OrdinalIgnoreCase);
             if (term.Count == 0)
                 return 0;
             if (!exact)
-                return term.All(w => Enumerable.Range(0, words.Count).Any(i => same(i, w)))
-                    ? Enumerable.Range(0, words.Count).First(i => same(i, term[0])) : -1;
+                return term.All(words.Contains) ? words.IndexOf(term[0]) : -1;
             for (int i = 0; i + term.Count <= words.Count; i++)
-                if (Enumerable.Range(0, term.Count).All(k => same(i + k, term[k])))
+                if (words.Skip(i).Take(term.Count).SequenceEqual(term))
                     return i;
             return -1;
         }
