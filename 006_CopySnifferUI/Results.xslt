@@ -3,20 +3,20 @@
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="text" />
   <xsl:template match="/">
-    <xsl:for-each select="*/*[local-name() = 'PairedSearchResults']">
-      <xsl:value-of select="*[local-name() = 'SearchText']" />
+    <xsl:for-each select="ArrayOfPairedSearchResults/PairedSearchResults">
+      <xsl:value-of select="SearchText" />
       <xsl:text>: </xsl:text>
-      <xsl:value-of select="count(*[local-name() = 'Results']/*)" />
+      <xsl:value-of select="count(Results/SearchResult)" />
       <xsl:text> hits&#13;&#10;</xsl:text>
-      <xsl:for-each select="*[local-name() = 'Results']/*">
+      <xsl:for-each select="Results/SearchResult">
         <xsl:text>    </xsl:text>
-        <xsl:value-of select="*[local-name() = 'Title']" />
+        <xsl:value-of select="Title" />
         <xsl:text>&#13;&#10;    </xsl:text>
-        <xsl:value-of select="*[local-name() = 'Url']" />
+        <xsl:value-of select="Url" />
         <xsl:text>&#13;&#10;    </xsl:text>
-        <xsl:value-of select="*[local-name() = 'Date']" />
+        <xsl:value-of select="Date" />
         <xsl:text>&#13;&#10;    </xsl:text>
-        <xsl:value-of select="*[local-name() = 'Abstract']" />
+        <xsl:value-of select="Abstract" />
         <xsl:text>&#13;&#10;&#13;&#10;</xsl:text>
       </xsl:for-each>
     </xsl:for-each>
