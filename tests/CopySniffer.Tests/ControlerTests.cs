@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Xml;
 using CopySniffer.UI.Core;
@@ -87,6 +89,12 @@ namespace CopySniffer.Tests
             var searchTexts = editor.Results.GetElementsByTagName("SearchText").Cast<XmlNode>().Select(n => n.InnerText);
             Assert.Equal("\"The quick brown fox jumps over the fence\"", searchTexts.First());
             Assert.Equal("Fox Story", editor.Results.GetElementsByTagName("Title")[0].InnerText);
+
+            // A search that failed, as when the service is down, is reported and ends the wait.
+            editor.BeginWaitState();
+            editor.Controler.SearcherFinished(null, new RunWorkerCompletedEventArgs(null, new WebException("Unable to connect"), false));
+            Assert.False(editor.Waiting);
+            Assert.Equal(new[] { "Unable to connect" }, editor.Errors);
         }
 
         [Fact]

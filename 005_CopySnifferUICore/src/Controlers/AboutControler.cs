@@ -19,12 +19,13 @@ namespace CopySniffer.UI.Core.Controlers
 
             // GetManifestResourceStream returns null if the embedded resource name does not match.
             // The StreamReader constructor then throws ArgumentNullException.
-            var stream = new StreamReader(
+            string contents;
+            using (var stream = new StreamReader(
                         Assembly.GetExecutingAssembly().GetManifestResourceStream(
-                        "CopySniffer.UI.Core.Contributors.htm"));
-
-            var contents = stream.ReadToEnd();
-             
+                        "CopySniffer.UI.Core.Contributors.htm")))
+            {
+                contents = stream.ReadToEnd();
+            }
 
             View.ContributorsHtml = contents;
 

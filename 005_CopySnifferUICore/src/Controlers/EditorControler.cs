@@ -116,8 +116,8 @@ namespace CopySniffer.UI.Core.Controlers
         public void SearchCopies()
         {
 
-            // The wait state must end if starting the search throws, because then SearcherFinished
-            // will never run.
+            // The wait state must end, and the error be shown, if starting the search throws,
+            // because then SearcherFinished will never run.
             try
             {
                 View.BeginWaitState();
@@ -125,9 +125,10 @@ namespace CopySniffer.UI.Core.Controlers
                 var boss = new BossCopySearcher();
 
                 boss.SearchAsync(View.UserText, 3, SearcherFinished);
-            }catch {
+            }catch(Exception ex) {
 
                 View.EndWaitState();
+                View.ShowException(ex);
             }
 
         }
@@ -135,13 +136,22 @@ namespace CopySniffer.UI.Core.Controlers
         
 
         /// <summary>
-        /// Runs when the background search completes. The finally block always ends the wait state,
-        /// even when building the report fails.
+        /// Runs when the background search completes. A failed search shows its error and a
+        /// cancelled one nothing. The finally block always ends the wait state, even when building
+        /// the report fails.
         /// </summary>
         public void SearcherFinished(object sender, RunWorkerCompletedEventArgs e)
         {
 			try 
             {
+                if (e.Cancelled)
+                    return;
+                if (e.Error != null)
+                {
+                    View.ShowException("An error occurred while searching for copies. Internal error message: {0}", e.Error);
+                    return;
+                }
+
                 var pairedResults = (IEnumerable<PairedSearchResults>)e.Result;
                 // Entries with null or empty results count as zero hits and sort last. ToList
                 // makes the runtime type a concrete List for the serializer.
