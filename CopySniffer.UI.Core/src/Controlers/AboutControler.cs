@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.IO;
 using CopySniffer.UI.Core.Views;
-using System.Resources;
 
 namespace CopySniffer.UI.Core.Controlers
 {
@@ -14,8 +13,6 @@ namespace CopySniffer.UI.Core.Controlers
             // assembly.
             View.ViewTitle = String.Format("About {0}", AssemblyTitle);
             View.VersionText = String.Format("v. {0}", AssemblyVersion);
-
-            var resourceManager = new ResourceManager("CopySniffer.UI.Core", Assembly.GetExecutingAssembly());
 
             // GetManifestResourceStream returns null if the embedded resource name does not match.
             // The StreamReader constructor then throws ArgumentNullException.

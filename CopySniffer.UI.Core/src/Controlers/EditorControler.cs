@@ -44,7 +44,7 @@ namespace CopySniffer.UI.Core.Controlers
                     return true;
                 }catch(Exception ex)
                 {
-                    var errorMessageFormat = null as string;
+                    string errorMessageFormat;
                     // Only I/O, security and access failures are shown to the user. Any other
                     // exception is rethrown unchanged.
                     if(ex is IOException)
